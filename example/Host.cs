@@ -19,8 +19,11 @@ public static class Host
 	public static readonly MoveCamera camera = MoveCamera.Instance = new();
 	public static readonly CurrentSettings settings = CurrentSettings.Instance = new();
 	public static readonly InventoryStats panel = new();
-	private static readonly List<BaseUnityPlugin> plugins = Load();
 	private static readonly ConfigFile config = new(Path.Combine("BepInEx", "config", "example.cfg"));
+	private static readonly List<BaseUnityPlugin> plugins;
+
+	// The plugins are loaded before any command runs, as the chainloader loads them before the game starts.
+	static Host() => plugins = Load();
 
 	public static int Slot => Traverse.Create(hotbar).Field<int>("currentActive").Value;
 
