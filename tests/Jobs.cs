@@ -1,4 +1,5 @@
 using System.IO;
+using BepInEx;
 using Xunit;
 
 // Harmony patches are global to the process: the host loads the plugins once, and the tests run one at a time.
@@ -36,6 +37,12 @@ public class Jobs
 	{
 		Host.game.day = 4;
 		Assert.Equal(4f, Host.game.ChestPriceMultiplier());
+	}
+
+	[Fact]
+	public void BreakingAPieceLeavesItsNeighboursStanding()
+	{
+		Assert.Equal("standing destroyed standing", Host.Run("break"));
 	}
 
 	[Fact]
@@ -96,5 +103,23 @@ public class Jobs
 		Host.Run("frame");
 		Host.Run("release Z");
 		Assert.Equal(3, Host.Slot);
+	}
+}
+
+public class ConfigExtensionsTests
+{
+	[Fact]
+	public void BindMoreThanZeroReplacesValuesNotAboveZero()
+	{
+		string path = Path.GetTempFileName();
+		File.WriteAllText(path, "[S]\nint = 0\nfloat = -1.5\nkept = 3\n");
+		BepInEx.Configuration.ConfigFile config = new(path);
+		Assert.Equal(4, config.BindMoreThanZero("S", "int", 4, ""));
+		Assert.Equal(2.5f, config.BindMoreThanZero("S", "float", 2.5f, ""));
+		Assert.Equal(3, config.BindMoreThanZero("S", "kept", 7, ""));
+		string text = File.ReadAllText(path);
+		Assert.Contains("int = 4", text);
+		Assert.Contains("float = 2.5", text);
+		Assert.Contains("kept = 3", text);
 	}
 }
