@@ -8,7 +8,7 @@ namespace BetterStats.Patches
 	public static class Patches
 	{
 		[HarmonyPostfix]
-		private static void SixtyNine(InventoryStats __instance)
+		private static void UpdateStatsPostfix(InventoryStats __instance)
 		{
 			int hp = PlayerStatus.Instance.maxHp;
 			int shield = PlayerStatus.Instance.maxShield;
