@@ -5,10 +5,10 @@ using Xunit;
 // Harmony patches are global to the process: the host loads the plugins once, and the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class Jobs
+public class PluginTests
 {
 	// The zoom key is rebound in the plugin's config file before the host loads it.
-	static Jobs()
+	static PluginTests()
 	{
 		Directory.CreateDirectory("BepInEx/config");
 		File.WriteAllText("BepInEx/config/me.welletro.ightzoomah.cfg", "[General]\nZoomBind = Z\n");
